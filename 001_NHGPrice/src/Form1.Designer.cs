@@ -55,7 +55,7 @@ namespace NHG_Price
             // 
             // myTextBox1
             // 
-            this.myTextBox1.DataType = ZXControls.DATA_TYPE_LIST.INTEGER;
+            this.myTextBox1.DataType = ZXControls.DATA_TYPE_LIST.INT;
             this.myTextBox1.EnterJump = true;
             this.myTextBox1.Location = new System.Drawing.Point(85, 16);
             this.myTextBox1.MaxLength = 6;

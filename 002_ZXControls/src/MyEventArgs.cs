@@ -3,10 +3,6 @@ using System.Data;
 
 namespace ZXControls
 {
-    #region 当MyGridView需要数据源委托
-    //数据源由调用Grid的Form提供，Grid在需要数据时引发此事件
-    public delegate void DataRequireEventHandler(object sender, MyEventArgs e);	//数据源请求的委托
-    #endregion
     /// <summary>
     /// 表格数据处理模式类
     /// </summary>

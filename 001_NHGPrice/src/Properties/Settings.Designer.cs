@@ -270,6 +270,26 @@ namespace NHG_Price.My_WS {
 
     /// <remarks/>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
+    public delegate void getStockImageByCodeCompletedEventHandler(object sender, global::System.ComponentModel.AsyncCompletedEventArgs e);
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
+    public delegate void getStockImageByteByCodeCompletedEventHandler(object sender, getStockImageByteByCodeCompletedEventArgs e);
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
+    public delegate void getStockImage_kByCodeCompletedEventHandler(object sender, global::System.ComponentModel.AsyncCompletedEventArgs e);
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
+    public delegate void getStockImage_kByteByCodeCompletedEventHandler(object sender, getStockImage_kByteByCodeCompletedEventArgs e);
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
+    public delegate void getStockInfoByCodeCompletedEventHandler(object sender, getStockInfoByCodeCompletedEventArgs e);
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class getStockImageByteByCodeCompletedEventArgs : global::System.ComponentModel.AsyncCompletedEventArgs {
