@@ -16,9 +16,14 @@ namespace ZXControls
         }
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // Mono's DataGridViewTextBoxCell puts a text box of its own in place of the EditType
+            // control, so the base runs only on .NET.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
             CalendarEditingControl ctl = DataGridView.EditingControl as CalendarEditingControl;
+            // Mono hands the grid to the editor only after this method; setting its value needs it.
+            ctl.EditingControlDataGridView = DataGridView;
             DataGridViewCalendarColumn col = this.OwningColumn as DataGridViewCalendarColumn;
             if (col != null)
                 ctl.ShowUpDown = col.ShowUpDown;

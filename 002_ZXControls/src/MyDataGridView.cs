@@ -551,10 +551,11 @@ namespace ZXControls
 				SolidBrush b = new SolidBrush(RowHeadersDefaultCellStyle.ForeColor);
 				int i = 0;
 				// Row numbers are 1-based and padded to two characters: row index 4 draws " 5".
-				// They are drawn at the row's left edge, 5 pixels down.
+				// They are drawn at the row's left edge, 5 pixels down, in the grid's font where
+				// the row style has none (Mono leaves it null).
 				i = e.RowIndex + 1;
 				string RowNumberString = (i.ToString().PadLeft(2, ' '));
-				e.Graphics.DrawString(RowNumberString, e.InheritedRowStyle.Font, b, e.RowBounds.Location.X, e.RowBounds.Location.Y + 5);
+				e.Graphics.DrawString(RowNumberString, e.InheritedRowStyle.Font ?? this.Font, b, e.RowBounds.Location.X, e.RowBounds.Location.Y + 5);
 
 			}
 			catch (Exception ex)

@@ -239,11 +239,16 @@ namespace ZXControls
         }
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // Mono's DataGridViewTextBoxCell puts a text box of its own in place of the EditType
+            // control, so the base runs only on .NET.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
             // EditType makes the grid host an IntEditingControl for this cell, so the cast is
             // expected to succeed.
             IntEditingControl ctl = DataGridView.EditingControl as IntEditingControl;
+            // Mono hands the grid to the editor only after this method; setting its value needs it.
+            ctl.EditingControlDataGridView = DataGridView;
             // RowIndex -1 means a shared cell, so the formatted value passed in is shown instead
             // of Value.
             if (this.RowIndex == -1)
@@ -437,9 +442,14 @@ namespace ZXControls
         }
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // Mono's DataGridViewTextBoxCell puts a text box of its own in place of the EditType
+            // control, so the base runs only on .NET.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
             DecimalEditingControl ctl = DataGridView.EditingControl as DecimalEditingControl;
+            // Mono hands the grid to the editor only after this method; setting its value needs it.
+            ctl.EditingControlDataGridView = DataGridView;
             // RowIndex -1 marks a shared cell, so the formatted value passed in is used instead of
             // Value.
             if (this.RowIndex == -1)
