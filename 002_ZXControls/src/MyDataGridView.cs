@@ -994,7 +994,7 @@ namespace ZXControls
 				{
 					if (GetCell(j, i) != null && GetCell(j, i).Visible)
 					{
-						if (GetCell(j, i).Value.ToString().ToUpper().IndexOf(SearchString.ToUpper()) != -1)
+						if (ConvertObjectToString(GetCell(j, i).Value).ToUpper().IndexOf(SearchString.ToUpper()) != -1)
 						{
 							dgvCell = GetCell(j, i);
 							findSomeone = true;
