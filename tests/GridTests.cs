@@ -171,8 +171,9 @@ namespace NHGPrice.Tests
             _grid.SetColumn("HIRED", GridColumnType.STYLEKINGDATE, "Hired", 120, false, "yyyyMMdd");
             Show(new[] { new object[] { "20200301" }, new object[] { "20200302" } }, "HIRED", typeof(string));
 
-            Click("HIRED", 0, 10);
-            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frmCellDateTime);
+            using (UI.WhenOpen<frmCellDateTime>(f => f.Value = new DateTime(2000, 1, 1)))
+                Click("HIRED", 0, 10);
+            Assert.Equal("20200301", _data.Rows[0]["HIRED"]);
 
             UI.WhenOpen<frmCellDateTime>(f => f.Value = new DateTime(2024, 5, 6));
             ClickIcon("HIRED", 0);

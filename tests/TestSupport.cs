@@ -57,7 +57,7 @@ namespace NHGPrice.Tests
         }
 
         /// <summary>Runs the action on the first open form of type T once it shows.</summary>
-        public static void WhenOpen<T>(Action<T> action) where T : Form
+        public static IDisposable WhenOpen<T>(Action<T> action) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
@@ -74,6 +74,7 @@ namespace NHGPrice.Tests
                 }
             };
             timer.Start();
+            return timer;
         }
     }
 
