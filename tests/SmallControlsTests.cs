@@ -109,7 +109,7 @@ namespace NHGPrice.Tests
         [Fact]
         public void ButtonSwapsImagesOnPressAndPaintsWithDefaults()
         {
-            Bitmap normal = new Bitmap(4, 4), clicking = new Bitmap(4, 4);
+            Bitmap normal = new Bitmap(4, 4), clicking = new Bitmap(4, 4), focused = new Bitmap(4, 4);
             using (Form form = new Form())
             {
                 MyButton button = new MyButton();
@@ -129,6 +129,12 @@ namespace NHGPrice.Tests
                 Assert.Same(clicking, button.Image);
                 UI.Call(button, "OnMouseUp", e);
                 Assert.Same(normal, button.Image);
+
+                button.My_Property.Image_Focused = focused;
+                button.Focus();
+                UI.Call(button, "OnMouseDown", e);
+                UI.Call(button, "OnMouseUp", e);
+                Assert.Same(focused, button.Image);
             }
         }
 

@@ -62,6 +62,8 @@ namespace ZXControlsExample
             myDataGridView1.KeyFields = "EMP_NO";
             myDataGridView1.ShowRowNo = true;
             myDataGridView1.DataSource = _employee;
+            // Mono's grid throws when a row typed into the new-row line is added to a bound table.
+            myDataGridView1.AllowUserToAddRows = false;
 
             btnCommit.Dock = DockStyle.Bottom;
             btnCommit.Height = 30;
