@@ -50,8 +50,10 @@ namespace ZXControls
 
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
-            cellStyle.Padding = new Padding(cellStyle.Padding.Left, cellStyle.Padding.Top, cellStyle.Padding.Right + IconWidth, cellStyle.Padding.Bottom);
-            base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
+            // A copy keeps the wider right padding out of the style the grid passes on.
+            DataGridViewCellStyle style = new DataGridViewCellStyle(cellStyle);
+            style.Padding = new Padding(cellStyle.Padding.Left, cellStyle.Padding.Top, cellStyle.Padding.Right + IconWidth, cellStyle.Padding.Bottom);
+            base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, style, advancedBorderStyle, paintParts);
 
             TextAndImageColumn col = this.OwningColumn as TextAndImageColumn;
             if (col != null && col.Image != null)
