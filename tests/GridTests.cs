@@ -152,6 +152,20 @@ namespace NHGPrice.Tests
         }
 
         [Fact]
+        public void ComboCellEnteredAndLeftWithoutPickKeepsItsValue()
+        {
+            _grid.SetColumn("DEPT_NO", GridColumnType.STYLEKINGCOMBO, "Dept", 80, false, "", "SELECT DEPT_NO,DEPT_NAME FROM DEPT", "");
+            _grid.SetColumn("NOTE", GridColumnType.STYLEKINGTEXT, "Note", 80, false, "");
+            Show(new[] { new object[] { "D02", "a" }, new object[] { "D02", "b" } }, "DEPT_NO", typeof(string), "NOTE", typeof(string));
+
+            _grid.CurrentCell = _grid[0, 1];
+            _grid.BeginEdit(false);
+            _grid.CurrentCell = _grid[1, 1];
+
+            Assert.Equal("D02", _data.Rows[1]["DEPT_NO"]);
+        }
+
+        [Fact]
         public void CheckCellClickTogglesBetweenOneAndZero()
         {
             _grid.SetColumn("ACTIVE", GridColumnType.STYLEKINGCHECK, "Active", 60, false, "");
@@ -309,6 +323,28 @@ namespace NHGPrice.Tests
             _grid.AcceptChanges();
             Assert.Equal(DataRowState.Unchanged, _data.Rows[1].RowState);
             Assert.Equal(2, _data.Rows.Count);
+        }
+
+        [Fact]
+        public void CommitOnOneRowLeftGivesTheDeletionAndThePendingEdit()
+        {
+            _grid.SetColumn("EMP_NO", GridColumnType.STYLEKINGLABEL, "No", 50, true, "");
+            _grid.SetColumn("SALARY", GridColumnType.STYLEKINGDOUBLE, "Salary", 80, false, "");
+            _grid.KeyFields = "EMP_NO";
+            Show(new[] { new object[] { 1, 10m }, new object[] { 2, 20m } }, "EMP_NO", typeof(int), "SALARY", typeof(decimal));
+
+            _grid.AllowUserToAddRows = false;
+            _data.Rows[1].Delete();
+            _grid.CommitData();
+            Assert.Equal(1, _grid.EffectRowsCount);
+            Assert.Equal("EMPLOYEE Deleted: EMP_NO=2 key", Describe(_grid.GetFieldsClassObject("EMPLOYEE", 0)));
+
+            _grid.AcceptChanges();
+            _grid.CurrentCell = _grid[1, 0];
+            _grid.BeginEdit(false);
+            ((TextBox)_grid.EditingControl).Text = "30";
+            _grid.CommitData();
+            Assert.Equal("EMPLOYEE Modified: SALARY=30, EMP_NO=1 key", Describe(_grid.GetFieldsClassObject("EMPLOYEE", 0)));
         }
 
         [Fact]

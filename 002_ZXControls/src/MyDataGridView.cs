@@ -761,6 +761,19 @@ namespace ZXControls
 			{
 			}
 		}
+		/// <summary>
+		/// 在编辑控件显示时，进行的附加动作
+		/// </summary>
+		/// <param name="e"></param>
+		protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+		{
+			base.OnEditingControlShowing(e);
+			// Mono's combo editor starts on the list's first item, not the cell's value, and writes
+			// that item back when the cell is left; it is put on the cell's value here. While the
+			// grid binds, Mono opens the editor before the value can be read (null).
+			if (e.Control is ComboBox && this.CurrentCell != null && this.CurrentCell.Value != null)
+				((ComboBox)e.Control).SelectedValue = this.CurrentCell.Value;
+		}
 		#endregion
 		/// <summary>
 		/// 选择下一个具有编辑权限的单元格
@@ -917,8 +930,14 @@ namespace ZXControls
 			DataGridViewCell dgvCell;
 			// Moving the current cell away and back pushes any pending edit into the bound row.
 			// With a single row, the new-row line is turned on briefly so there is a second row to
-			// move to.
-			if (this.RowCount == 1)
+			// move to. Under Mono that line becomes a real row of the bound table, so there the
+			// pending edit is ended and pushed into the bound row instead.
+			if (this.RowCount == 1 && Type.GetType("Mono.Runtime") != null)
+			{
+				this.EndEdit();
+				this.BindingContext[DataSource].EndCurrentEdit();
+			}
+			else if (this.RowCount == 1)
 			{
 				AllowUserToAddRows=true;
 				this.MoveToLastRow();
