@@ -771,7 +771,7 @@ namespace ZXControls
 			// Mono's combo editor starts on the list's first item, not the cell's value, and writes
 			// that item back when the cell is left; it is put on the cell's value here. While the
 			// grid binds, Mono opens the editor before the value can be read (null).
-			if (e.Control is ComboBox && this.CurrentCell != null && this.CurrentCell.Value != null)
+			if (e.Control is ComboBox && this.CurrentCell.Value != null)
 				((ComboBox)e.Control).SelectedValue = this.CurrentCell.Value;
 		}
 		#endregion
