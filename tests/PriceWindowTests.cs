@@ -73,6 +73,13 @@ namespace NHGPrice.Tests
                 int asked = proxy.Snapshot().Length;
                 Assert.True(UI.PumpUntil(() => proxy.Snapshot().Length > asked + 1, 5000));
                 Assert.Equal(shown, quote.Text);
+
+                proxy.Answer = r => Quote(r).Replace(",5500,", ",x,");
+                asked = proxy.Snapshot().Length;
+                Assert.True(UI.PumpUntil(() => proxy.Snapshot().Length > asked + 1, 5000));
+                Assert.Equal(shown, quote.Text);
+                proxy.Answer = r => Quote(r).Replace("10.20,10.15,10.35", "10.20,10.15,10.36");
+                Assert.True(UI.PumpUntil(() => quote.Text.Contains("现价: 10.36"), 5000));
             }
         }
 

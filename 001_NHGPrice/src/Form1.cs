@@ -52,9 +52,11 @@ namespace NHG_Price
         #region Function
         private string ReadWeb(string strURL)
         {
-            WebClient wc = new WebClient();
-            string s = wc.DownloadString(new Uri(strURL));
-            return s;
+            using (WebClient wc = new WebClient())
+            {
+                string s = wc.DownloadString(new Uri(strURL));
+                return s;
+            }
         }
 
         private void GetData()
@@ -121,7 +123,15 @@ namespace NHG_Price
             if (_onTimer) return;
 
             _onTimer = true;
-            GetData();
+            try
+            {
+                GetData();
+            }
+            catch
+            {
+                // A failed fetch (no answer, or a field that is not a number) leaves the last quote
+                // on screen; the next tick fetches again.
+            }
             _onTimer = false;
         }
 
