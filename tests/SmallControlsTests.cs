@@ -118,6 +118,10 @@ namespace NHGPrice.Tests
                 form.Controls.Add(button);
                 form.Show();
                 button.Refresh();
+                int windows = UI.Windows();
+                button.My_Property.CenterText = true;
+                button.Refresh();
+                Assert.Equal(windows, UI.Windows());
 
                 Assert.Equal("OK", button.My_Property.Text);
                 Assert.Same(normal, button.My_Property.Image_Normal);
@@ -166,8 +170,10 @@ namespace NHGPrice.Tests
         public void FontMeasuresGrowWithText()
         {
             Font font = new Font(FontFamily.GenericSansSerif, 10);
+            int windows = UI.Windows();
             Assert.True(CurrentFunction.GetFontHeight(font) > 0);
             Assert.True(CurrentFunction.GetFontWidth(font, "AAAA") > CurrentFunction.GetFontWidth(font, "A"));
+            Assert.Equal(windows, UI.Windows());
         }
     }
 }

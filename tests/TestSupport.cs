@@ -56,6 +56,19 @@ namespace NHGPrice.Tests
             return !e.Handled;
         }
 
+        /// <summary>How many windows Mono's Windows Forms holds (its Hwnd table) and has not destroyed.</summary>
+        public static int Windows()
+        {
+            Type hwnd = typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd");
+            FieldInfo zombie = hwnd.GetField("zombie", BindingFlags.Instance | BindingFlags.NonPublic);
+            System.Collections.Hashtable windows = (System.Collections.Hashtable)hwnd.GetField("windows", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            int live = 0;
+            foreach (object w in windows.Values)
+                if (!(bool)zombie.GetValue(w))
+                    live++;
+            return live;
+        }
+
         /// <summary>Runs the action on the first open form of type T once it shows.</summary>
         public static IDisposable WhenOpen<T>(Action<T> action) where T : Form
         {

@@ -11,13 +11,14 @@ namespace ZXControls
         /// <returns></returns>
         public static float GetFontHeight(Font myfont)
         {
-            // A new Form is created on each call only to get a Graphics for measuring.
-            Form f = new Form();
-
-            Graphics g = f.CreateGraphics();
-
-            // The height of "A" stands in for the line height of the font.
-            return g.MeasureString("A", myfont).Height;
+            // A new Form is created on each call only to get a Graphics for measuring; both are
+            // disposed once the text is measured.
+            using (Form f = new Form())
+            using (Graphics g = f.CreateGraphics())
+            {
+                // The height of "A" stands in for the line height of the font.
+                return g.MeasureString("A", myfont).Height;
+            }
         }
         /// <summary>
         /// 计算当前文字字体的宽度
@@ -27,11 +28,11 @@ namespace ZXControls
         /// <returns></returns>
         public static float GetFontWidth(Font myfont, string strWord)
         {
-            Form f = new Form();
-
-            Graphics g = f.CreateGraphics();
-
-            return g.MeasureString(strWord, myfont).Width;
+            using (Form f = new Form())
+            using (Graphics g = f.CreateGraphics())
+            {
+                return g.MeasureString(strWord, myfont).Width;
+            }
         }
     }
 }

@@ -116,18 +116,20 @@ namespace ZXControls
                     // width 40 give x = (90 - 40) / 2 + 10 = 35.
                     fontY = ((this.Width - _my_property.TextPosOff) - lenx) / 2 + _my_property.TextPosOff;
                 }
-                pe.Graphics.DrawString(_my_property.Text,
+                using (SolidBrush brush = new SolidBrush(_my_property.TextColor))
+                    pe.Graphics.DrawString(_my_property.Text,
                                 lblSize.Font,
-                                new SolidBrush(_my_property.TextColor),
+                                brush,
                                 fontY,
                                 fontX);
+                lblSize.Dispose();
             }
             
             // The pressed state takes priority over focus when choosing borders.
             if (_mouseDown)
             {
 
-                Pen pen = new Pen(new SolidBrush(_my_property.BorderColor_Clicking));
+                Pen pen = new Pen(_my_property.BorderColor_Clicking);
                 // Lines run at 0 and at Width-1 or Height-1 so they fall inside the client area.
                 if (GetBorder(_my_property.BorderLine_Clicking, 0))
                     pe.Graphics.DrawLine(pen, 0, 0, 0, this.Height);
@@ -137,12 +139,13 @@ namespace ZXControls
                     pe.Graphics.DrawLine(pen, this.Width - 1, 0, this.Width - 1, this.Height);
                 if (GetBorder(_my_property.BorderLine_Clicking, 3))
                     pe.Graphics.DrawLine(pen, this.Width - 1, this.Height - 1, 0, this.Height - 1);
+                pen.Dispose();
             }
             else
             {
                 if (this.Focused)
                 {
-                    System.Drawing.Pen mPen = new Pen(new SolidBrush(_my_property.BorderColor_Focused));
+                    System.Drawing.Pen mPen = new Pen(_my_property.BorderColor_Focused);
                     if (GetBorder(_my_property.BorderLine_Focused, 0))
                         pe.Graphics.DrawLine(mPen, 0, 0, 0, this.Height);
                     if (GetBorder(_my_property.BorderLine_Focused, 1))
@@ -150,11 +153,12 @@ namespace ZXControls
                     if (GetBorder(_my_property.BorderLine_Focused, 2))
                         pe.Graphics.DrawLine(mPen, this.Width - 1, 0, this.Width - 1, this.Height);
                     if (GetBorder(_my_property.BorderLine_Focused, 3))
-                        pe.Graphics.DrawLine(mPen, this.Width - 1, this.Height - 1, 0, this.Height);
+                        pe.Graphics.DrawLine(mPen, this.Width - 1, this.Height - 1, 0, this.Height - 1);
+                    mPen.Dispose();
                 }
                 else
                 {
-                    System.Drawing.Pen mPen = new Pen(new SolidBrush(_my_property.BorderColor_Normal));
+                    System.Drawing.Pen mPen = new Pen(_my_property.BorderColor_Normal);
                     if (GetBorder(_my_property.BorderLine_Normal, 0))
                         pe.Graphics.DrawLine(mPen, 0, 0, 0, this.Height);
                     if (GetBorder(_my_property.BorderLine_Normal, 1))
@@ -162,7 +166,8 @@ namespace ZXControls
                     if (GetBorder(_my_property.BorderLine_Normal, 2))
                         pe.Graphics.DrawLine(mPen, this.Width - 1, 0, this.Width - 1, this.Height);
                     if (GetBorder(_my_property.BorderLine_Normal, 3))
-                        pe.Graphics.DrawLine(mPen, this.Width - 1, this.Height - 1, 0, this.Height);
+                        pe.Graphics.DrawLine(mPen, this.Width - 1, this.Height - 1, 0, this.Height - 1);
+                    mPen.Dispose();
                 }
             }
         }
@@ -205,16 +210,20 @@ namespace ZXControls
         /// </summary>
         private float GetFontHeight(Font myfont, string strWord)
         {
-            Form frm = new Form();
-            Graphics g = frm.CreateGraphics();
-            return g.MeasureString(strWord, myfont).Height;
+            using (Form frm = new Form())
+            using (Graphics g = frm.CreateGraphics())
+            {
+                return g.MeasureString(strWord, myfont).Height;
+            }
         }
 
         private float GetFontWidth(Font myfont, string strWord)
         {
-            Form frm = new Form();
-            Graphics g = frm.CreateGraphics();
-            return g.MeasureString(strWord, myfont).Width;
+            using (Form frm = new Form())
+            using (Graphics g = frm.CreateGraphics())
+            {
+                return g.MeasureString(strWord, myfont).Width;
+            }
         }
     }
 
