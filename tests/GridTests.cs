@@ -350,27 +350,57 @@ namespace NHGPrice.Tests
         [Fact]
         public void NavigationAndLookupsFollowEditableAndVisibleCells()
         {
+            _grid.SetColumn("NOTE", GridColumnType.STYLEKINGTEXT, "Note", 0, false, "");
             _grid.SetColumn("CODE", GridColumnType.STYLEKINGLABEL, "Code", 60, false, "");
             _grid.SetColumn("CITY", GridColumnType.STYLEKINGTEXT, "City", 80, false, "");
-            _grid.SetColumn("NOTE", GridColumnType.STYLEKINGLABEL, "Note", 0, false, "");
             _grid.SetColumn("QTY", GridColumnType.STYLEKINGINT, "Qty", 60, false, "");
-            Show(new[] { new object[] { "a", "Beijing", "Guangzhou", "3" }, new object[] { "b", "Guangzhou", "", "x" }, new object[] { "c", "", "", "-9" } },
-                "CODE", typeof(string), "CITY", typeof(string), "NOTE", typeof(string), "QTY", typeof(string));
+            Show(new[] { new object[] { "Guangzhou", "a", "Beijing", "3" }, new object[] { "", "b", "Guangzhou", "x" }, new object[] { "", "c", "", "-9" } },
+                "NOTE", typeof(string), "CODE", typeof(string), "CITY", typeof(string), "QTY", typeof(string));
 
-            _grid.CurrentCell = _grid[0, 0];
+            _grid.CurrentCell = _grid[1, 0];
             _grid.SelectNextEditableCell();
-            Assert.Equal(new Point(1, 0), _grid.CurrentCellAddress);
+            Assert.Equal(new Point(2, 0), _grid.CurrentCellAddress);
             _grid.SelectNextEditableCell();
             Assert.Equal(new Point(3, 0), _grid.CurrentCellAddress);
             _grid.SelectNextEditableCell();
-            Assert.Equal(new Point(1, 1), _grid.CurrentCellAddress);
+            Assert.Equal(new Point(2, 1), _grid.CurrentCellAddress);
+            _grid.SelectFirstEditableCell(2);
+            Assert.Equal(new Point(2, 2), _grid.CurrentCellAddress);
 
             Assert.Equal(3, _grid.GetColumnMaxValue("QTY"));
             Assert.Equal(0, _grid.GetColumnMaxValue("NONE"));
 
-            _grid.CurrentCell = _grid[0, 0];
-            Assert.Equal(new Point(1, 1), _grid.SearchString("guang").Position());
+            _grid.CurrentCell = _grid[1, 0];
+            Assert.Equal(new Point(2, 1), _grid.SearchString("guang").Position());
             Assert.Null(_grid.SearchString("Shanghai"));
+        }
+
+        /// <summary>A typed table, as a dataset designer derives one.</summary>
+        class EmployeeTable : DataTable
+        {
+        }
+
+        [Fact]
+        public void CommitReadsATypedTableAndCopesWithNoSource()
+        {
+            _grid.SetColumn("NAME", GridColumnType.STYLEKINGLABEL, "Name", 80, false, "");
+            _grid.InitGridView();
+            _form.Show();
+            _grid.CommitData();
+            Assert.Equal(0, _grid.EffectRowsCount);
+
+            EmployeeTable typed = new EmployeeTable();
+            typed.Columns.Add("NAME");
+            typed.Rows.Add("Ann");
+            typed.Rows.Add("Bob");
+            typed.AcceptChanges();
+            _grid.DataSource = typed;
+            typed.Rows[1]["NAME"] = "Bill";
+            _grid.CommitData();
+            Assert.Equal(1, _grid.EffectRowsCount);
+            Assert.Same(typed, _grid.GetDataSourceTable());
+            _grid.AcceptChanges();
+            Assert.Equal(DataRowState.Unchanged, typed.Rows[1].RowState);
         }
     }
 

@@ -556,6 +556,7 @@ namespace ZXControls
 				i = e.RowIndex + 1;
 				string RowNumberString = (i.ToString().PadLeft(2, ' '));
 				e.Graphics.DrawString(RowNumberString, e.InheritedRowStyle.Font ?? this.Font, b, e.RowBounds.Location.X, e.RowBounds.Location.Y + 5);
+				b.Dispose();
 
 			}
 			catch (Exception ex)
@@ -795,7 +796,7 @@ namespace ZXControls
 				{
 					for (int i = startColumn; i < this.Columns.Count; i++)
 					{
-						if (!this.Rows[startRow].Cells[i].ReadOnly)
+						if (!this.Rows[startRow].Cells[i].ReadOnly && this.Rows[startRow].Cells[i].Visible)
 						{
 							this.CurrentCell = this.Rows[startRow].Cells[i];
 							bFund = true;
@@ -820,7 +821,7 @@ namespace ZXControls
 			{
 				for (int i = 0; i < this.Columns.Count; i++)
 				{
-					if (!this.Rows[rowIndex].Cells[i].ReadOnly)
+					if (!this.Rows[rowIndex].Cells[i].ReadOnly && this.Rows[rowIndex].Cells[i].Visible)
 					{
 						this.CurrentCell = this.Rows[rowIndex].Cells[i];
 						if (this.EditMode == DataGridViewEditMode.EditOnEnter)
@@ -930,19 +931,21 @@ namespace ZXControls
 			DataGridViewCell dgvCell;
 			// Moving the current cell away and back pushes any pending edit into the bound row.
 			// With a single row, the new-row line is turned on briefly so there is a second row to
-			// move to. Under Mono that line becomes a real row of the bound table, so there the
-			// pending edit is ended and pushed into the bound row instead.
+			// move to, then set back as it was. Under Mono that line becomes a real row of the bound
+			// table, so there the pending edit is ended and pushed into the bound row instead.
 			if (this.RowCount == 1 && Type.GetType("Mono.Runtime") != null)
 			{
 				this.EndEdit();
-				this.BindingContext[DataSource].EndCurrentEdit();
+				if (DataSource != null)
+					this.BindingContext[DataSource].EndCurrentEdit();
 			}
 			else if (this.RowCount == 1)
 			{
+				bool bAllowAdd = AllowUserToAddRows;
 				AllowUserToAddRows=true;
 				this.MoveToLastRow();
 				this.MoveToFirstRow();
-				AllowUserToAddRows=false;
+				AllowUserToAddRows=bAllowAdd;
 			}
 			else if (this.RowCount > 1)
 			{
@@ -960,14 +963,14 @@ namespace ZXControls
 				}
 			}
 			DataView dv = null;
-			// Only an exact DataTable or DataView matches here. A subclass of either leaves dv
-			// null.
-			if(DataSource.GetType()==typeof(System.Data.DataTable))
+			// A DataTable (a typed one too) or a DataView; any other source, or none, leaves dv null
+			// and no change set.
+			if(DataSource is System.Data.DataTable)
 				dv=((System.Data.DataTable)DataSource).DefaultView;
-			else if(DataSource.GetType()==typeof(System.Data.DataView))
+			else if(DataSource is System.Data.DataView)
 				dv=(System.Data.DataView)DataSource;
 			// GetChanges returns null when nothing changed, so EffectRowsCount then reads 0.
-			_dtChanged = dv.Table.GetChanges();
+			_dtChanged = dv == null ? null : dv.Table.GetChanges();
 		}
 		/// <summary>
 		/// 接受DataGridView中的改变到DataTable或DataView
@@ -977,9 +980,9 @@ namespace ZXControls
 			DataView dv = null;
 			try
 			{
-				if (DataSource.GetType() == typeof(System.Data.DataTable))
+				if (DataSource is System.Data.DataTable)
 					dv = ((System.Data.DataTable)DataSource).DefaultView;
-				else if (DataSource.GetType() == typeof(System.Data.DataView))
+				else if (DataSource is System.Data.DataView)
 					dv = (System.Data.DataView)DataSource;
 			}
 			catch (Exception)
@@ -1089,9 +1092,9 @@ namespace ZXControls
 		{
 			if (DataSource != null)
 			{
-				if (DataSource.GetType() == typeof(System.Data.DataView))
+				if (DataSource is System.Data.DataView)
 					return (DataView)DataSource;
-				else if (DataSource.GetType() == typeof(System.Data.DataTable))
+				else if (DataSource is System.Data.DataTable)
 					return ((DataTable)DataSource).DefaultView;
 				else
 					return null;
@@ -1107,9 +1110,9 @@ namespace ZXControls
 		{
 			if (DataSource != null)
 			{
-				if (DataSource.GetType() == typeof(System.Data.DataView))
+				if (DataSource is System.Data.DataView)
 					return ((DataView)DataSource).Table;
-				else if (DataSource.GetType() == typeof(System.Data.DataTable))
+				else if (DataSource is System.Data.DataTable)
 					return (DataTable)DataSource;
 				else
 					return null;
