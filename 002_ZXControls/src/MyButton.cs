@@ -100,28 +100,26 @@ namespace ZXControls
             if (!string.IsNullOrEmpty(_my_property.Text))
             {
 
-                // fontY becomes the x coordinate and fontX the y coordinate passed to DrawString.
-                float fontY = _my_property.TextPosOff;
-                float fontX = 0;
+                float fontX = _my_property.TextPosOff;
+                float fontY = 0;
 
                 // Text uses the default font of a new Label, not this button's Font.
                 Label lblSize = new Label();
-                float temp = GetFontHeight(lblSize.Font, _my_property.Text);
                 // Vertical centering: height 30 with a text height of 14 gives y = 8.
-                fontX = (this.Height - temp) / 2;
+                fontY = (this.Height - GetFontHeight(lblSize.Font, _my_property.Text)) / 2;
                 if (_my_property.CenterText)
                 {
                     float lenx = GetFontWidth(lblSize.Font, _my_property.Text);
                     // Centers within the area right of TextPosOff: width 100, offset 10 and text
                     // width 40 give x = (90 - 40) / 2 + 10 = 35.
-                    fontY = ((this.Width - _my_property.TextPosOff) - lenx) / 2 + _my_property.TextPosOff;
+                    fontX = ((this.Width - _my_property.TextPosOff) - lenx) / 2 + _my_property.TextPosOff;
                 }
                 using (SolidBrush brush = new SolidBrush(_my_property.TextColor))
                     pe.Graphics.DrawString(_my_property.Text,
                                 lblSize.Font,
                                 brush,
-                                fontY,
-                                fontX);
+                                fontX,
+                                fontY);
                 lblSize.Dispose();
             }
             
