@@ -11,7 +11,7 @@ namespace ZXControls
         private DataTable _dtData = null;
         private string _sqlScript = string.Empty;
         /// <summary>
-        /// 对应关系表名 DataRequireEvent OperationSIDThink100X,意义不一样的具体生成数据传递的一个参数
+        /// 对应关系表名 DataRequireEvent,意义不一样的具体生成数据传递的一个参数
         /// </summary>
         public string Tag
         {
@@ -20,7 +20,7 @@ namespace ZXControls
             set { _tag = value; }
         }
         /// <summary>
-        /// 是否成功 DataRequireEvent OperationSIDThink100X,意义不一样的具体生成数据传递的一个参数
+        /// 是否成功 DataRequireEvent,意义不一样的具体生成数据传递的一个参数
         /// </summary>
         public bool Result
         {
@@ -28,7 +28,7 @@ namespace ZXControls
             set { _result = value; }
         }
         /// <summary>
-        /// 对应数据生成的脚本 DataRequireEvent OperationSIDThink100X,意义不一样的具体生成数据传递的一个参数
+        /// 对应数据生成的脚本 DataRequireEvent,意义不一样的具体生成数据传递的一个参数
         /// </summary>
         public string SqlScript
         {
@@ -36,7 +36,7 @@ namespace ZXControls
             set { _sqlScript = value; }
         }
         /// <summary>
-        /// 对应数据返回的结果集 DataRequireEvent OperationSIDThink100X,意义不一样的具体生成数据传递的一个参数
+        /// 对应数据返回的结果集 DataRequireEvent,意义不一样的具体生成数据传递的一个参数
         /// </summary>
         public DataTable ResultData
         {
