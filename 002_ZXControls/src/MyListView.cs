@@ -40,8 +40,6 @@ namespace ZXControls
             dr["FieldID"] = _fieldID;
             dr["FieldName"] = FieldName;
             dr["FieldShow"] = FieldShow;
-            // Sort number is the row count plus one, so the first SetColumn call gets 1.
-            // InitGridView sorts on GS_COL_SORT, which puts grid columns in SetColumn call order.
             dr["FieldWidth"] = ColumnWidth;
             _dataHead.Rows.Add(dr);
             _fieldID++;
