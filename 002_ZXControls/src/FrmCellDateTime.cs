@@ -82,7 +82,7 @@ namespace ZXControls
 
         private void frmCellDateTime_Load(object sender, EventArgs e)
         {
-            SendMessage(dateTimePicker1.Handle, 0x0100, 0x0073, 4063233); 
+            SendMessage(dateTimePicker1.Handle, 0x0100, (int)Keys.F4, 4063233); 
         }
         [DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
         public static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
