@@ -54,8 +54,7 @@ namespace NHG_Price
         {
             using (WebClient wc = new WebClient())
             {
-                string s = wc.DownloadString(new Uri(strURL));
-                return s;
+                return wc.DownloadString(new Uri(strURL));
             }
         }
 
