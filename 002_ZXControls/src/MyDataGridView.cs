@@ -549,12 +549,10 @@ namespace ZXControls
 			try
 			{
 				SolidBrush b = new SolidBrush(RowHeadersDefaultCellStyle.ForeColor);
-				int i = 0;
 				// Row numbers are 1-based and padded to two characters: row index 4 draws " 5".
 				// They are drawn at the row's left edge, 5 pixels down, in the grid's font where
 				// the row style has none (Mono leaves it null).
-				i = e.RowIndex + 1;
-				string RowNumberString = (i.ToString().PadLeft(2, ' '));
+				string RowNumberString = (e.RowIndex + 1).ToString().PadLeft(2, ' ');
 				e.Graphics.DrawString(RowNumberString, e.InheritedRowStyle.Font ?? this.Font, b, e.RowBounds.Location.X, e.RowBounds.Location.Y + 5);
 				b.Dispose();
 
@@ -578,8 +576,7 @@ namespace ZXControls
 				// their icon can redraw for the hover change.
 				if (this.Rows[e.RowIndex].Cells[e.ColumnIndex].GetType().Name.ToUpper() == "TEXTANDIMAGECELL")
 				{
-					TextAndImageCell tiCell = (TextAndImageCell)this.Rows[e.RowIndex].Cells[e.ColumnIndex];
-					InvalidateCell(tiCell);
+					InvalidateCell(this.Rows[e.RowIndex].Cells[e.ColumnIndex]);
 				}
 			}
 		}
@@ -594,8 +591,7 @@ namespace ZXControls
 			{
 				if (this.Rows[e.RowIndex].Cells[e.ColumnIndex].GetType().Name.ToUpper() == "TEXTANDIMAGECELL")
 				{
-					TextAndImageCell tiCell = (TextAndImageCell)this.Rows[e.RowIndex].Cells[e.ColumnIndex];
-					InvalidateCell(tiCell);
+					InvalidateCell(this.Rows[e.RowIndex].Cells[e.ColumnIndex]);
 				}
 			}
 		}
