@@ -477,11 +477,11 @@ namespace ZXControls
 							object value = _dtChanged.Rows[RowIndex][_dtChanged.Columns[i].ColumnName];
 							if (value == null || value == DBNull.Value)
 							{
-								string strReplace = _dtChanged.Columns[i].DataType.Name.ToUpper();
+								string strTypeName = _dtChanged.Columns[i].DataType.Name.ToUpper();
 								// For inserts, a null in a date, Int16, Int32 or decimal column is
 								// passed as the marker text "ZXNULL". Null values of other types
 								// are passed as they are.
-								if (strReplace == "DATETIME" || strReplace == "INT16" || strReplace == "INT32" || strReplace == "DECIMAL" || strReplace == "DATETIME")
+								if (strTypeName == "DATETIME" || strTypeName == "INT16" || strTypeName == "INT32" || strTypeName == "DECIMAL" || strTypeName == "DATETIME")
 									fields.SetField(_dtChanged.Columns[i].ColumnName, "ZXNULL", false);
 								else
 									fields.SetField(_dtChanged.Columns[i].ColumnName, _dtChanged.Rows[RowIndex][_dtChanged.Columns[i].ColumnName], false);
@@ -500,8 +500,8 @@ namespace ZXControls
 							{
 								if (newValue == null || newValue == DBNull.Value)
 								{
-									string strReplace = _dtChanged.Columns[i].DataType.Name.ToUpper();
-									if (strReplace == "DATETIME" || strReplace == "INT16" || strReplace == "INT32" || strReplace == "DECIMAL" || strReplace == "DATETIME")
+									string strTypeName = _dtChanged.Columns[i].DataType.Name.ToUpper();
+									if (strTypeName == "DATETIME" || strTypeName == "INT16" || strTypeName == "INT32" || strTypeName == "DECIMAL" || strTypeName == "DATETIME")
 										fields.SetField(_dtChanged.Columns[i].ColumnName, "ZXNULL", false);
 									else
 										fields.SetField(_dtChanged.Columns[i].ColumnName, newValue, false);
